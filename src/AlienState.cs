@@ -1,0 +1,16 @@
+namespace Panel
+{
+    /// <summary>
+    /// 外国人の状態
+    /// </summary>
+    public enum AlienState
+    {
+        /// <summary>
+        /// Zero means no state.
+        /// </summary>
+        None = 0,
+        Wait = 1,
+        Prepare = 2,
+        Complete = 3,
+    }
+}
