@@ -144,7 +144,7 @@ namespace Panel{
 				for( int x = 0 ; x < board[y].Length ; ++x ){
 					PanelData panelData = board[y][x];
 					if( panelData.type == PanelType.Castle ){ continue; }
-					if( panelData.alien != Alien.Null ){ continue; }
+					if( panelData.alien != AlienState.None ){ continue; }
 					alienAppearList.Add( new MassData( x, y ) ); 
 				}
 			}

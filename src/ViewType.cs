@@ -14,5 +14,6 @@ namespace Panel
         InGame = 3,
         Retry = 4,
         Map = 5,
+        Launch = 6,
     }
 }

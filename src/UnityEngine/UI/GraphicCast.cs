@@ -1,4 +1,3 @@
-using UnityEngine.Sprites;
 
 namespace UnityEngine.UI
 {
