@@ -1,7 +1,7 @@
 // Stand-in for the Tapjoy Unity kit (rewarded video ads), written from its callers in src/:
 // TJPlacement and its static events (src/RewardViewBase.cs), TapjoyRuntimeCallbacks
 // (src/TapjoyUnity/TapjoyCallbacksSample.cs), ApiBindingAndroid.Install
-// (src/TapjoyUnity/Internal/TapjoyUnityInit.cs), and the namespace Tapjoy (src/ResultPopupController.cs).
+// (src/TapjoyUnity/Internal/TapjoyUnityInit.cs).
 // A request answers at once: success with content, or a failure when PANEL_TAPJOY_FAIL is set.
 // A shown ad plays to its end over the next frames: show, video start, video complete, dismiss.
 using System;
@@ -76,10 +76,4 @@ namespace TapjoyUnity.Internal
 	{
 		public static void Install() { Console.WriteLine("Tapjoy Install"); }
 	}
-}
-
-namespace Tapjoy
-{
-	// src/ResultPopupController.cs says "using Tapjoy;" and uses nothing from it: this keeps the namespace there.
-	public static class TapjoyNamespace { }
 }
