@@ -1,0 +1,186 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+namespace Panel.Tests
+{
+    public class ResourceServiceTests : EngineTest
+    {
+        [Fact]
+        public void ServesALoadedAssetAndThrowsForAMissingOne()
+        {
+            var castle = new Material("Castle");
+            Resources.Register("Material/Castle", () => castle);
+            var service = new MaterialService();
+
+            service.Load("Castle");
+
+            Assert.Same(castle, service.Get("Castle"));
+            Assert.Equal(new[] { "Material/Castle" }, service.GetLoadedFileList());
+            Assert.Throws<ResourceException>(() => service.Load("Missing"));
+            service.Release("Castle");
+            Assert.False(service.IsLoaded("Castle"));
+        }
+    }
+
+    public class SceneServiceTests : EngineTest
+    {
+        [Fact]
+        public void KnowsTheCurrentAndThePreviousScene()
+        {
+            foreach (var name in new[] { "Title", "Home", "InGame" }) SceneManager.Register(name, () => { });
+            SceneManager.LoadScene("Title");
+            Host.Frame();
+            var service = new SceneService();
+            Assert.Equal(SceneType.Title, service.GetCurrentScene());
+            Assert.Equal(SceneType.None, service.GetAgoScene());
+
+            service.Transition(SceneType.Home);
+            Host.Frame();
+            service.Transition(SceneType.InGame);
+            Host.Frame();
+
+            Assert.Equal("InGame", SceneManager.GetActiveScene().name);
+            Assert.True(service.IsCurrentScene(SceneType.InGame));
+            Assert.Equal(SceneType.Home, service.GetAgoScene());
+        }
+    }
+
+    public class UserServiceTests : EngineTest
+    {
+        static void SaveLife(int life, int secondsAgo)
+        {
+            PrefsUtility.SaveCipher("Life", life.ToString());
+            PrefsUtility.SaveCipher("LastUpdateTime", DateTime.Now.AddSeconds(-secondsAgo).ToString());
+        }
+
+        [Fact]
+        public void RecoversOneLifePerWholeStepAndCarriesTheRest()
+        {
+            SaveLife(0, 1250);
+            var service = new UserService();
+
+            service.UpdateLifeInMemory();
+
+            Assert.Equal(2, service.GetCurrentLife());
+            Assert.InRange(service.GetRecoverySecond(), 548, 551);
+            Assert.Equal("2", PrefsUtility.LoadCipher("Life"));
+        }
+
+        [Fact]
+        public void SpendingAtFullLifeStartsTheCountdownNow()
+        {
+            SaveLife(3, 5000);
+            var service = new UserService();
+
+            service.ConsumeLife(1);
+            service.UpdateLifeInMemory();
+
+            Assert.Equal(2, service.GetCurrentLife());
+            Assert.InRange(service.GetRecoverySecond(), 599, 600);
+        }
+
+        [Fact]
+        public void ACorruptSaveStartsOver()
+        {
+            PrefsUtility.SaveCipher("HighScore", "900");
+            PrefsUtility.SaveCipher("Life", "broken");
+            PrefsUtility.SaveCipher("LastUpdateTime", DateTime.Now.ToString());
+
+            var service = new UserService();
+
+            Assert.Equal(3, service.GetCurrentLife());
+            Assert.False(PrefsUtility.ExistKey("HighScore"));
+            Assert.Equal("3", PrefsUtility.LoadCipher("Life"));
+        }
+    }
+
+    public class SoundManagerTests : EngineTest
+    {
+        static int PlayingSources()
+        {
+            return SoundManager.Instance.gameObject.GetComponents<AudioSource>().Count(s => s.isPlaying);
+        }
+
+        [Fact]
+        public void AnSEAskedTwiceInAFramePlaysOnce()
+        {
+            Resources.Register("Sound/se_sentaku", () => AudioClip.Create("se_sentaku"));
+            SoundManager.Instance.Load("se_sentaku");
+
+            SoundManager.Instance.PlaySE("se_sentaku");
+            SoundManager.Instance.PlaySE("se_sentaku");
+            Host.Frame();
+
+            Assert.Equal(1, PlayingSources());
+        }
+
+        [Fact]
+        public void SwitchedOffFlagsSilenceAndAreSaved()
+        {
+            Resources.Register("Sound/BGM_Home", () => AudioClip.Create("BGM_Home"));
+            SoundManager.Instance.Load("BGM_Home");
+
+            Assert.False(SoundManager.Instance.ChangeBGMFlag());
+            Assert.False(SoundManager.Instance.ChangeSEFlag());
+            SoundManager.Instance.PlayBGM("BGM_Home");
+            SoundManager.Instance.PlaySE("BGM_Home");
+            Host.Frame();
+
+            Assert.Equal(0, PlayingSources());
+            Assert.Equal("off", PrefsUtility.LoadCipher("BGM"));
+            Assert.Equal("off", PrefsUtility.LoadCipher("SE"));
+        }
+    }
+
+    public class PrefsUtilityTests : EngineTest
+    {
+        [Fact]
+        public void AValueIsReadBackAsSavedUnderAHiddenKey()
+        {
+            PrefsUtility.SaveCipher("HighScore", "1234");
+            Host.Reset();
+
+            Assert.Equal("1234", PrefsUtility.LoadCipher("HighScore"));
+            Assert.False(PlayerPrefs.HasKey("HighScore"));
+            Assert.Throws<ArgumentException>(() => PrefsUtility.LoadCipher("Missing"));
+        }
+    }
+
+    public class PanelDataTests
+    {
+        [Fact]
+        public void RotationTurnsTypeAndFlagsTogether()
+        {
+            var panel = new PanelData { type = PanelType.L1Junction };
+            panel.connect[(int)DirType.Top] = true;
+            panel.connect[(int)DirType.Left] = true;
+
+            panel.RotateToRight();
+            Assert.Equal(PanelType.L1Junction270, panel.type);
+            Assert.Equal(new[] { true, true, false, false }, panel.connect);
+            Assert.Equal(ConnectType.L1, panel.GetConnectType());
+
+            panel.RotateToLeft();
+            Assert.Equal(PanelType.L1Junction, panel.type);
+            Assert.Equal(new[] { true, false, false, true }, panel.connect);
+        }
+
+        [Fact]
+        public void ConnectTypesFollowTheJoinedSides()
+        {
+            var cross = new PanelData { type = PanelType.Cross };
+            cross.connect[(int)DirType.Top] = true;
+            cross.connect[(int)DirType.Bottom] = true;
+            Assert.Equal(ConnectType.Straight, cross.GetConnectType());
+            cross.connect[(int)DirType.Left] = true;
+            Assert.Equal(ConnectType.T2, cross.GetConnectType());
+
+            var straight = new PanelData { type = PanelType.Straight };
+            straight.connect[(int)DirType.Top] = true;
+            Assert.Equal(ConnectType.None, straight.GetConnectType());
+        }
+    }
+}
