@@ -15,10 +15,9 @@ namespace Panel.Tests
 
         protected EngineTest()
         {
-            DataPath = Path.Combine(Path.GetTempPath(), "panel-tests", Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(DataPath);
-            Environment.SetEnvironmentVariable("PANEL_DATA_PATH", DataPath);
             Host.Reset();
+            DataPath = Path.Combine(Path.GetTempPath(), "panel-tests", Guid.NewGuid().ToString("N"));
+            Environment.SetEnvironmentVariable("PANEL_DATA_PATH", DataPath);
         }
 
         protected static void Frames(int count)

@@ -26,6 +26,8 @@ namespace UnityEngine
 
 		public static void Reset()
 		{
+			// As a scene unload: OnDestroy runs for every live script; anything made meanwhile is dropped.
+			foreach (var g in roots.ToList()) DestroyNow(g);
 			foreach (var g in roots) foreach (var x in Tree(g)) Kill(x);
 			Resources.Forget();
 			roots.Clear(); doomed.Clear(); dying.Clear(); routines.Clear();
