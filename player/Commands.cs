@@ -149,8 +149,12 @@ namespace Panel.Player
 			if (mf != null && mf.mesh != null && Connected(mf.mesh.uv2)) { world = true; what.Add("connected"); }
 			var ps = g.GetComponent<ParticleSystem>();
 			if (ps != null && ps.isPlaying) { world = true; what.Add("particles"); }
+			int shots = 0;
 			foreach (var au in g.GetComponents<AudioSource>())
-				if (au.isPlaying) what.Add("playing " + (au.clip != null ? au.clip.name : "sound") + (au.loop ? " (loop)" : ""));
+				if (!au.isPlaying) continue;
+				else if (au.clip == null) shots++;
+				else what.Add("playing " + au.clip.name + (au.loop ? " (loop)" : ""));
+			if (shots > 0) what.Add("+" + shots + " short sound" + (shots > 1 ? "s" : ""));
 			var sb2 = new StringBuilder();
 			bool children = false;
 			for (int i = 0; i < t.childCount; i++) children |= Show(sb2, t.GetChild(i), depth + 1);
