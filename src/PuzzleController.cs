@@ -383,7 +383,7 @@ public class PuzzleController : MonoBehaviour {
 
         UpdatePanel();
 
-        scoreController.Set(puzzleService.GetScore());
+        scoreController.Send(puzzleService.GetScore());
         timeController.Set(puzzleService.GetGameTime());
         comboController.Set(puzzleService.GetCombo(), puzzleService.GetTurnTime());
     }

@@ -35,6 +35,10 @@ namespace UnityEngine.SceneManagement
 			foreach (var g in Host.roots.ToList()) if (!g.keep) Host.DestroyNow(g);
 			active = name;
 			Host.Build(scenes[name]);
+			// Kept objects stand after the scene's own, as in Unity's hierarchy, so a fade over them stays on top.
+			var kept = Host.roots.Where(g => g.keep).ToList();
+			Host.roots.RemoveAll(g => g.keep);
+			Host.roots.AddRange(kept);
 		}
 	}
 }
