@@ -20,9 +20,11 @@ namespace Panel.Tests
             Environment.SetEnvironmentVariable("PANEL_DATA_PATH", DataPath);
         }
 
-        protected static void Frames(int count)
+        /// <summary>A save with this many lives, last updated that many seconds ago.</summary>
+        protected static void SaveLife(int life, int secondsAgo = 0)
         {
-            for (int i = 0; i < count; i++) Host.Frame();
+            PrefsUtility.SaveCipher("Life", life.ToString());
+            PrefsUtility.SaveCipher("LastUpdateTime", DateTime.Now.AddSeconds(-secondsAgo).ToString());
         }
     }
 }

@@ -8,12 +8,6 @@ namespace Panel.Tests
 {
     public class HomeJobTests : GameTest
     {
-        static void SaveLife(int life, int secondsAgo)
-        {
-            PrefsUtility.SaveCipher("Life", life.ToString());
-            PrefsUtility.SaveCipher("LastUpdateTime", DateTime.Now.AddSeconds(-secondsAgo).ToString());
-        }
-
         static string Sprite(string name) { return Commands.Find(name).GetComponent<Image>().sprite.name; }
 
         static string Hearts() { return Sprite("Heart1") + " " + Sprite("Heart2") + " " + Sprite("Heart3"); }

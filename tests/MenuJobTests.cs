@@ -11,12 +11,6 @@ namespace Panel.Tests
     {
         static int Life { get { return AppManager.Instance.GetLife(); } }
 
-        static void SaveLife(int life)
-        {
-            PrefsUtility.SaveCipher("Life", life.ToString());
-            PrefsUtility.SaveCipher("LastUpdateTime", DateTime.Now.ToString());
-        }
-
         static Image Img(string name) { return Commands.Find(name).GetComponent<Image>(); }
 
         static string Sprite(string name) { return Img(name).sprite.name; }

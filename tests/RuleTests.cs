@@ -50,12 +50,6 @@ namespace Panel.Tests
 
     public class UserServiceTests : EngineTest
     {
-        static void SaveLife(int life, int secondsAgo)
-        {
-            PrefsUtility.SaveCipher("Life", life.ToString());
-            PrefsUtility.SaveCipher("LastUpdateTime", DateTime.Now.AddSeconds(-secondsAgo).ToString());
-        }
-
         [Fact]
         public void RecoversOneLifePerWholeStepAndCarriesTheRest()
         {
