@@ -176,9 +176,7 @@ namespace Panel.Player
 
 		static bool Connected(Vector2[] uv)
 		{
-			if (uv == null || uv.Length == 0) return false;
-			var none = ConnectUV.None;
-			return none == null || !uv.SequenceEqual(none);
+			return uv != null && uv.Length > 0 && !uv.SequenceEqual(ConnectUV.None);
 		}
 
 		static string C(Color c)

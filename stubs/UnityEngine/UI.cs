@@ -59,8 +59,7 @@ namespace UnityEngine.UI
 	{
 		public class ButtonClickedEvent : UnityEvent { }
 		public bool interactable { get; set; } = true;
-		Image img;
-		public Image image { get { return img; } set { img = value; } }
+		public Image image { get; set; }
 		public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
 	}
 }
