@@ -44,7 +44,7 @@ namespace Panel
 		public int score;
 
 		/// <summary>
-		/// The node list.
+		/// The nodes that have joined the castle's chain since the last clear or the end of the combo.
 		/// </summary>
 		public List<int> nodeList;
 

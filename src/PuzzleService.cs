@@ -44,9 +44,14 @@ namespace Panel
 		private IBoardService board;
 
 		/// <summary>
-		/// ゲームデータ(nodeListは城を除いた繋がりのノードID)
+		/// ゲームデータ(nodeListは前の消去かコンボの終わりから一度でも繋がったノードID)
 		/// </summary>
 		private GameData gameData;
+
+		/// <summary>
+		/// 今の繋がりのノードID(城を除く)
+		/// </summary>
+		private List<int> chainList = new List<int>();
 
 		/// <summary>
 		/// 一度に消したパネルの最大数
@@ -144,7 +149,7 @@ namespace Panel
 
 		public bool HasRoute()
 		{
-			return gameData.nodeList.Count > 0;
+			return chainList.Count > 0;
 		}
 
 		public bool ExistLostOrAppear()
@@ -182,16 +187,18 @@ namespace Panel
 
 		/// <summary>
 		/// 繋がりを計算し直す
-		/// 前になかったノードが繋がったらコンボを増やし、ターン時間を戻してtrueを返す
+		/// 前の消去かコンボの終わりから初めて繋がったノードがあれば、コンボを増やし、ターン時間を戻してtrueを返す
+		/// 一度離れて繋がり直したノードは数えない
 		/// </summary>
 		public bool Chain()
 		{
-			List<int> before = gameData.nodeList;
 			Seek();
-			if(gameData.nodeList.Exists((id) => { return !before.Contains(id); }) == false)
+			List<int> newNode = chainList.FindAll((id) => { return !gameData.nodeList.Contains(id); });
+			if(newNode.Count == 0)
 			{
 				return false;
 			}
+			gameData.nodeList.AddRange(newNode);
 			gameData.combo += 1;
 			gameData.maxCombo = Math.Max(gameData.maxCombo, gameData.combo);
 			gameData.turnTime = PuzzleSetting.TurnTime;
@@ -227,6 +234,7 @@ namespace Panel
 				return true;
 			}
 			gameData.combo = 0;
+			gameData.nodeList.Clear();
 			return false;
 		}
 
@@ -391,8 +399,8 @@ namespace Panel
 				}
 			}
 
-			gameData.nodeList = new List<int>(seekMap.Keys);
-			gameData.nodeList.Remove(castle.nodeId);
+			chainList = new List<int>(seekMap.Keys);
+			chainList.Remove(castle.nodeId);
 
 			// パネルの状態(城は他のノードが繋がっている時だけ繋がり)
 			for(int y = 0; y < 5; ++y)

@@ -68,6 +68,24 @@ public class PuzzleServiceTests
 	}
 
 	[Fact]
+	public void ANodeTurnedAwayAndBackCountsAgainOnlyAfterTheClear()
+	{
+		var s = Joined();
+		s.DecreaseTurnTime(1f);
+		Assert.False(s.Rotate(3, 2, RotateType.Left));
+		Assert.False(s.Rotate(3, 2, RotateType.Right));
+		Assert.Equal(PanelState.Chain, s.GetPanelData(3, 2).state);
+		Assert.Equal(1, s.GetCombo());
+		Assert.Equal(PuzzleSetting.TurnTime - 1f, s.GetTurnTime());
+
+		Assert.True(s.DecreaseTurnTime(5f));
+		Assert.False(s.ResetLost());
+		s.GetPanelData(3, 2).type = Straight90;
+		Assert.True(s.Chain());
+		Assert.Equal(1, s.GetCombo());
+	}
+
+	[Fact]
 	public void APanelMetOnOneSideOnlyJoinsOnThatSide()
 	{
 		var s = Joined();
@@ -170,7 +188,7 @@ public class PuzzleServiceTests
 		Assert.Equal(new[] { "41CenterNone", "41BottomRight", "42LeftNone", "32LeftNone", "22CenterNone" }, path);
 
 		s.Rotate(3, 2, RotateType.Left);
-		Assert.True(s.Rotate(3, 2, RotateType.Right));
+		Assert.False(s.Rotate(3, 2, RotateType.Right)); // a re-join is no new chain
 		Assert.Equal(1, s.GetAlien());
 		s.ResetContinue(); // its panel is cleared before it walked home: it stays, not counted again
 		Assert.Equal(AlienType.Yellow1, s.GetPanelData(4, 1).alienType);
