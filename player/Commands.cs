@@ -1,4 +1,4 @@
-// The player's commands (see shared/DESIGN.md), one a line; tests can run them too.
+// The player's commands (see README.md), one a line; tests can run them too.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-
 namespace Panel {
 /// <summary>
 /// Results popup. The panel scales in, then reveals each stat every 0.75 s, with a sound for each.

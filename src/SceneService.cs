@@ -58,6 +58,9 @@ namespace Panel
             SceneManager.LoadScene(sceneType.ToString());
         }
 
+        /// <summary>
+        /// シーンのFPS(どのシーンも60)
+        /// </summary>
         public int GetFPS(SceneType sceneType)
         {
             return 60;

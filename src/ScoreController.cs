@@ -14,7 +14,6 @@ public class ScoreController : MonoBehaviour {
 
     void Update() {
         // Send sets the target that Update counts toward, while Set draws a value immediately.
-        // When both are used, Update's value replaces a direct Set every frame.
         currentScore += (int)(Time.deltaTime * 2500);
         currentScore = Mathf.Clamp(currentScore, 0, targetScore);
         Set(currentScore);

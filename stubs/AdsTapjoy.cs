@@ -74,6 +74,10 @@ namespace TapjoyUnity.Internal
 
 	public static class ApiBindingAndroid
 	{
-		public static void Install() { Console.WriteLine("Tapjoy Install"); }
+		// Install asks the scene's TapjoyRuntimeCallbacks for the user ID, as the kit does.
+		public static void Install()
+		{
+			Console.WriteLine("Tapjoy Install user ID \"" + UnityEngine.Object.FindObjectOfType<TapjoyRuntimeCallbacks>()?.GetFyberUserId() + "\"");
+		}
 	}
 }

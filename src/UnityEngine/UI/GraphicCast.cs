@@ -1,4 +1,3 @@
-
 namespace UnityEngine.UI
 {
 	/// <summary>
