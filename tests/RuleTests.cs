@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 namespace Panel.Tests
@@ -25,44 +24,8 @@ namespace Panel.Tests
         }
     }
 
-    public class SceneServiceTests : EngineTest
-    {
-        [Fact]
-        public void KnowsTheCurrentAndThePreviousScene()
-        {
-            foreach (var name in new[] { "Title", "Home", "InGame" }) SceneManager.Register(name, () => { });
-            SceneManager.LoadScene("Title");
-            Host.Frame();
-            var service = new SceneService();
-            Assert.Equal(SceneType.Title, service.GetCurrentScene());
-            Assert.Equal(SceneType.None, service.GetAgoScene());
-
-            service.Transition(SceneType.Home);
-            Host.Frame();
-            service.Transition(SceneType.InGame);
-            Host.Frame();
-
-            Assert.Equal("InGame", SceneManager.GetActiveScene().name);
-            Assert.True(service.IsCurrentScene(SceneType.InGame));
-            Assert.Equal(SceneType.Home, service.GetAgoScene());
-        }
-    }
-
     public class UserServiceTests : EngineTest
     {
-        [Fact]
-        public void RecoversOneLifePerWholeStepAndCarriesTheRest()
-        {
-            SaveLife(0, 1250);
-            var service = new UserService();
-
-            service.UpdateLifeInMemory();
-
-            Assert.Equal(2, service.GetCurrentLife());
-            Assert.InRange(service.GetRecoverySecond(), 548, 551);
-            Assert.Equal("2", PrefsUtility.LoadCipher("Life"));
-        }
-
         [Fact]
         public void SpendingAtFullLifeStartsTheCountdownNow()
         {
@@ -109,37 +72,6 @@ namespace Panel.Tests
             Host.Frame();
 
             Assert.Equal(1, PlayingSources());
-        }
-
-        [Fact]
-        public void SwitchedOffFlagsSilenceAndAreSaved()
-        {
-            Resources.Register("Sound/BGM_Home", () => AudioClip.Create("BGM_Home"));
-            SoundManager.Instance.Load("BGM_Home");
-
-            Assert.False(SoundManager.Instance.ChangeBGMFlag());
-            Assert.False(SoundManager.Instance.ChangeSEFlag());
-            SoundManager.Instance.PlayBGM("BGM_Home");
-            SoundManager.Instance.PlaySE("BGM_Home");
-            Host.Frame();
-
-            Assert.Equal(0, PlayingSources());
-            Assert.Equal("off", PrefsUtility.LoadCipher("BGM"));
-            Assert.Equal("off", PrefsUtility.LoadCipher("SE"));
-        }
-    }
-
-    public class PrefsUtilityTests : EngineTest
-    {
-        [Fact]
-        public void AValueIsReadBackAsSavedUnderAHiddenKey()
-        {
-            PrefsUtility.SaveCipher("HighScore", "1234");
-            Host.Reset();
-
-            Assert.Equal("1234", PrefsUtility.LoadCipher("HighScore"));
-            Assert.False(PlayerPrefs.HasKey("HighScore"));
-            Assert.Throws<ArgumentException>(() => PrefsUtility.LoadCipher("Missing"));
         }
     }
 

@@ -62,7 +62,6 @@ namespace UnityEngine
 		public bool enabled { get; set; } = true;
 		public int sortingOrder { get; set; }
 		public Material sharedMaterial { get; set; }
-		public Material material { get { return sharedMaterial; } set { sharedMaterial = value; } }
 	}
 
 	public sealed class MeshRenderer : Renderer { }

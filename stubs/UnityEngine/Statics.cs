@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine static services (Time, Input, Screen, Application, Debug, PlayerPrefs, Resources), written for this game's scripts.
+// Stand-in for Unity's UnityEngine static services (Time, Input, Application, Debug, PlayerPrefs, Resources), written for this game's scripts.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -11,12 +11,6 @@ namespace UnityEngine
 		public static float deltaTime { get; internal set; }
 	}
 
-	public static class Screen
-	{
-		public static int width => Host.ScreenWidth;
-		public static int height => Host.ScreenHeight;
-	}
-
 	// One pointer (mouse button 0); Host.SetMouse gives the state of the next frame.
 	public static class Input
 	{
@@ -26,7 +20,6 @@ namespace UnityEngine
 		internal static void Step() { pos = next; was = down; down = nextDown; }
 		internal static void Reset() { next = pos = Vector3.zero; nextDown = down = was = false; }
 		public static Vector3 mousePosition => pos;
-		public static bool GetMouseButton(int button) => button == 0 && down;
 		public static bool GetMouseButtonDown(int button) => button == 0 && down && !was;
 		public static bool GetMouseButtonUp(int button) => button == 0 && !down && was;
 	}
@@ -54,7 +47,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) => Console.WriteLine(message);
-		public static void LogWarning(object message) => Console.Error.WriteLine("Warning: " + message);
 		public static void LogError(object message) => Console.Error.WriteLine("Error: " + message);
 	}
 

@@ -27,7 +27,6 @@ namespace UnityEngine
 		public Transform FindChild(string name) => Find(name);
 
 		public Vector3 localPosition { get { return lp; } set { lp = value; } }
-		public Quaternion localRotation { get { return lr; } set { lr = value; } }
 		public Vector3 localScale { get { return ls; } set { ls = value; } }
 		public Vector3 localEulerAngles { get { return lr.eulerAngles; } set { lr = Quaternion.Euler(value); } }
 		public Vector3 position { get { return par == null ? lp : par.Point(lp); } set { lp = par == null ? value : par.InversePoint(value); } }
