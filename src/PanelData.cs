@@ -53,13 +53,13 @@ namespace Panel
 			PanelData data
 		)
 		{
-			// The connect array is shared, not copied, so rotating one copy replaces its own array
-			// while ResetConnect on either clears both.
+			// The connect array is copied, so ResetConnect on either panel leaves the other's flags.
 			id = data.id;
 			type = data.type;
 			state = data.state;
-			// alien and alienType are not copied; the copy keeps their defaults.
-			connect = data.connect;
+			alien = data.alien;
+			alienType = data.alienType;
+			connect = (bool[])data.connect.Clone();
 		}
 
 		/// <summary>
@@ -240,8 +240,6 @@ namespace Panel
 		/// </summary>
 		public void ResetConnect()
 		{
-			// This clears the shared array in place, so any PanelData copied from this one is
-			// cleared as well.
 			connect[(int)DirType.Top] = false;
 			connect[(int)DirType.Right] = false;
 			connect[(int)DirType.Bottom] = false;

@@ -26,9 +26,7 @@ namespace Panel{
 				int count = panelListTemp.Count;
 				// Seeding with tick count plus remaining count varies the seed on every pass.
 				System.Random r = new System.Random( Environment.TickCount + count );
-				// Next(count - 1) never picks the last element until one is left, so this is not a
-				// uniform shuffle.
-				int index = r.Next( count - 1 );
+				int index = r.Next( count );
 				panelList.Add( panelListTemp[ index ] );
 				panelListTemp.RemoveAt( index );
 			}

@@ -13,6 +13,8 @@ public class ResultNumberController : MonoBehaviour {
 
     [SerializeField] private float interval;
 
+    private Vector3? basePosition;
+
     public void Set(int number) {
         SetNumber(number);
         SortNumber(number);
@@ -32,7 +34,7 @@ public class ResultNumberController : MonoBehaviour {
 
     private void SortNumber(int number) {
         // Slots above the number's length are hidden. The whole group then shifts left by interval
-        // per hidden slot to keep the digits aligned.
+        // per hidden slot from its first position, so a second Set does not add to the shift.
         int len = number.ToString().Length;
         len = Mathf.Clamp(len, 0, digit.Length);
 
@@ -42,7 +44,10 @@ public class ResultNumberController : MonoBehaviour {
             skipCount++;
         }
 
-        var pos = transform.localPosition;
+        if (basePosition == null) {
+            basePosition = transform.localPosition;
+        }
+        var pos = basePosition.Value;
         pos.x -= interval * skipCount;
         transform.localPosition = pos;
     }

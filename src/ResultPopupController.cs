@@ -46,6 +46,7 @@ public class ResultPopupController : MonoBehaviour {
         background.transform.localScale = Vector3.zero;
 
         isAnimation = false;
+        isObtainOpen = false;
 
         this.lost.gameObject.SetActive(false);
         this.combo.gameObject.SetActive(false);

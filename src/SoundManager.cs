@@ -104,7 +104,7 @@ namespace Panel
         /// <param name="fileName">BGMのファイル名</param>
         public void PlayBGM(string fileName)
         {
-            // With BGM disabled, every BGM call is ignored, including stop and pause.
+            // With BGM disabled, play and pause are ignored; stop still stops.
             if(!IsBGM)
             {
                 return;
@@ -146,11 +146,6 @@ namespace Panel
         /// </summary>
         public void StopBGM()
         {
-            if(!IsBGM)
-            {
-                return;
-            }
-
             soundService.StopBGM();
         }
 
@@ -221,11 +216,6 @@ namespace Panel
         /// </summary>
         public void StopLoopSE()
         {
-            if(!IsSE)
-            {
-                return;
-            }
-
             soundService.StopLoopSE();
         }
 
@@ -236,7 +226,7 @@ namespace Panel
         public bool ChangeBGMFlag()
         {
             // The stored flag is written before the in-memory flag changes. Turning BGM off does
-            // not stop a track already playing.
+            // not stop a track already playing; StopBGM still does.
             if(IsBGM)
             {
                 //BGMフラグをOFF

@@ -77,7 +77,8 @@ public class SoundService : ResourceService<AudioClip>, ISoundService
 	
 	public void PauseBGM(bool isPause)
 	{
-		if(IsPlayingBGM() == false)
+		// A paused source reports not playing, so the current BGM name tells whether there is music.
+		if(currentBGM == null)
 		{
 			return;
 		}
@@ -94,11 +95,11 @@ public class SoundService : ResourceService<AudioClip>, ISoundService
 	
 	public void StopBGM()
 	{
-		if(IsPlayingBGM() == false)
+		if(currentBGM == null)
 		{
 			return;
 		}
-		// currentBGM is cleared only when music was playing.
+		// currentBGM is cleared when music was playing or paused.
 		currentBGM = null;
 		bgmPlayer.Stop();
 	}

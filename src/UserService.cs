@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 namespace Panel
@@ -150,12 +151,12 @@ namespace Panel
         {
             //ライフを保存
             string lifeCipher = userData.life.ToString();
-            // Both values go through the encrypted key/value store; the time is written with the
-            // current culture's ToString and read back by Convert.ToDateTime.
+            // Both values go through the encrypted key/value store; the time is written and read
+            // back in the invariant culture, so a change of device language keeps it readable.
             PrefsUtility.SaveCipher("Life", lifeCipher);
 
             //最終更新時刻を保存
-            PrefsUtility.SaveCipher("LastUpdateTime", userData.lastUpdateTime.ToString());
+            PrefsUtility.SaveCipher("LastUpdateTime", userData.lastUpdateTime.ToString(CultureInfo.InvariantCulture));
         }
 
         /// <summary>
@@ -408,7 +409,7 @@ namespace Panel
         private DateTime LoadLastUpdateSaveData()
         {
             string lastUpdateTimeCipher = PrefsUtility.LoadCipher("LastUpdateTime");
-            return Convert.ToDateTime(lastUpdateTimeCipher);
+            return Convert.ToDateTime(lastUpdateTimeCipher, CultureInfo.InvariantCulture);
         }
 
         /// <summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Panel.Player;
 using UnityEngine;
 using UnityEngine.UI;
@@ -57,12 +58,17 @@ namespace Panel.Tests
         public void LivesRecoverFromTheSaveAndSurviveARestart()
         {
             SaveLife(0, 1222);
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("ko-KR");
             Start("Home");
             Assert.Equal(2, Life);
             Assert.Equal("heart_on heart_on heart_off", Hearts());
             Assert.Equal("93", Countdown());
 
+            // The device's language changed between the save and the restart.
+            CultureInfo.CurrentCulture = new CultureInfo("en-US");
             Restart("Home");
+            CultureInfo.CurrentCulture = culture;
             Assert.Equal(2, Life);
             Assert.Equal("93", Countdown());
             Assert.False(PlayerPrefs.HasKey("Life"));

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Panel.Player;
 using UnityEngine;
@@ -125,6 +126,14 @@ namespace Panel.Tests
                 Run("click ObtainOKButton", "wait 0.3");
             }
             Assert.Null(Commands.Find("ObtainOKButton"));
+
+            // Opened again on the same popup: the buttons come back on and the obtain popup shows.
+            var obtain = new List<AlienObtainData> { new AlienObtainData { type = AlienType.Ocha2 } };
+            UnityEngine.Object.FindObjectOfType<ResultPopupController>().Open(3, 2, 3, 7453, 7453, false, AlienBonus.LV2, obtain);
+            Assert.False(Commands.Find("ResultOKButton").GetComponent<Button>().enabled);
+            Run("wait 5.5");
+            Assert.True(Commands.Find("ResultOKButton").GetComponent<Button>().enabled);
+            Assert.NotNull(Commands.Find("ObtainOKButton"));
         }
 
         // Job 7: Retry spends a life and goes through Retry to a new round; with no lives a rewarded ad plays first; OK goes Home with an interstitial.

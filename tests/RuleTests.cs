@@ -73,6 +73,35 @@ namespace Panel.Tests
 
             Assert.Equal(1, PlayingSources());
         }
+
+        // A paused BGM resumes, and stops while paused; stops reach the music and the loop SE after their flags are turned off.
+        [Fact]
+        public void PausedAndFlaggedOffSoundStillResumesAndStops()
+        {
+            foreach (var name in new[] { "BGM_Home", "se_tunagarichu" })
+            {
+                Resources.Register("Sound/" + name, () => AudioClip.Create(name));
+                SoundManager.Instance.Load(name);
+            }
+            var sound = SoundManager.Instance;
+            sound.PlayBGM("BGM_Home");
+            sound.PauseBGM(true);
+            Assert.Equal(0, PlayingSources());
+            sound.PauseBGM(false);
+            Assert.Equal(1, PlayingSources());
+            sound.PauseBGM(true);
+            sound.StopBGM();
+            sound.PauseBGM(false);
+            Assert.Equal(0, PlayingSources());
+
+            sound.PlayBGM("BGM_Home");
+            sound.PlayLoopSE("se_tunagarichu");
+            sound.ChangeBGMFlag();
+            sound.ChangeSEFlag();
+            sound.StopBGM();
+            sound.StopLoopSE();
+            Assert.Equal(0, PlayingSources());
+        }
     }
 
     public class PanelDataTests
@@ -92,6 +121,20 @@ namespace Panel.Tests
             panel.RotateToLeft();
             Assert.Equal(PanelType.L1Junction, panel.type);
             Assert.Equal(new[] { true, false, false, true }, panel.connect);
+        }
+
+        [Fact]
+        public void ACopyKeepsItsOwnFlagsAndTheAlien()
+        {
+            var panel = new PanelData { type = PanelType.Straight, alien = AlienState.Prepare, alienType = AlienType.Ocha2 };
+            panel.connect[(int)DirType.Top] = true;
+
+            var copy = new PanelData(panel);
+            panel.ResetConnect();
+
+            Assert.True(copy.connect[(int)DirType.Top]);
+            Assert.Equal(AlienState.Prepare, copy.alien);
+            Assert.Equal(AlienType.Ocha2, copy.alienType);
         }
 
         [Fact]
