@@ -107,7 +107,7 @@ namespace Panel
 
 
             instance.transform.SetParent(this.transform);
-            instance.transform.localPosition = new Vector3(0f, 0f, 0f);
+            instance.transform.localPosition = Vector3.zero;
             instance.transform.localScale = Vector3.one;
 
             RectTransform r = image.GetComponent<RectTransform>();

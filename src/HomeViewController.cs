@@ -47,8 +47,7 @@ namespace Panel
 			{
 				// チュートリアル４表示
 				var prefab = Resources.Load ("Prefabs/Popup/Tutorial4");
-				var go = Instantiate (prefab, Vector3.zero, Quaternion.identity) as GameObject;
-				var tutorial4Ctl = go.GetComponent<TutorialPopupController> ();
+				Instantiate (prefab, Vector3.zero, Quaternion.identity);
 
 				// Cleared so the last tutorial pops up only once per request.
 				IsShowLastTutorial = false;

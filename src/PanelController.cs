@@ -153,8 +153,7 @@ namespace Panel
 						break;
 				}
                 // A waiting alien becomes Prepare only once the tile has fully reappeared.
-                var alian = panelData.alien;
-                if (alian == AlienState.Wait)
+                if (panelData.alien == AlienState.Wait)
                 {
                     panelData.alien = AlienState.Prepare;
                 }

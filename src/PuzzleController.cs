@@ -180,7 +180,7 @@ public class PuzzleController : MonoBehaviour {
             int bonusParam = SingletonBase<AppManager>.Instance.GetAlienBonus();
             // bonusParam is a percentage. For example, a score of 1000 with a bonus of 135 gives
             // FloorToInt(1000 × 1.35) = 1350.
-            puzzleService.SetScore(Mathf.FloorToInt((float)score * ((float)bonusParam * 0.01f)));
+            puzzleService.SetScore(Mathf.FloorToInt(score * (bonusParam * 0.01f)));
             AlienBonus lv = AlienBonus.LV1;
 
             // Each level spans 20 points: below 120 is LV1, 120–139 is LV2, and so on up to LV6 at
@@ -206,10 +206,9 @@ public class PuzzleController : MonoBehaviour {
                 highScore = puzzleService.GetScore();
                 isHighScore = true;
             } else {
-                string score2 = PrefsUtility.LoadCipher("HighScore");
                 // If the stored value fails to parse, highScore becomes 0, so any non-negative
                 // score then counts as a new high score.
-                int.TryParse(score2, out highScore);
+                int.TryParse(PrefsUtility.LoadCipher("HighScore"), out highScore);
                 if (puzzleService.GetScore() > highScore) {
                     highScore = puzzleService.GetScore();
                     isHighScore = true;
@@ -274,8 +273,7 @@ public class PuzzleController : MonoBehaviour {
             var tap = GetTapMass();
             if (tap != null) {
                 saveMass = tap;
-                var tapPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-                tapDownPos = tapPos;
+                tapDownPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
                 // The first tap on a mass starts the clocks. Nothing ever sets IsCountTime back to
                 // false.
                 IsCountTime = true;

@@ -24,7 +24,7 @@ public class ResultNumberController : MonoBehaviour {
         for (int i = digit.Length - 1; i >= 0; i--) {
             // Digits beyond the array length are not dropped: they pile into the top slot, which
             // Get caps at 9. With 3 slots, 1234 shows as 9, 3, 4.
-            int pos = (int)Mathf.Pow(10f, (float)i);
+            int pos = (int)Mathf.Pow(10f, i);
             int num = number / pos;
             number -= num * pos;
             digit[i].sprite = Get(num);

@@ -27,7 +27,7 @@ public class ScoreController : MonoBehaviour {
         // digit[0] is the ones place. Values too large for the array pile into the top digit,
         // which is capped at 9.
         for (int i = digit.Length - 1; i >= 0; i--) {
-            int pos = (int)Mathf.Pow(10f, (float)i);
+            int pos = (int)Mathf.Pow(10f, i);
             int num = score / pos;
             score -= num * pos;
             digit[i].sprite = Get(num);

@@ -88,8 +88,7 @@ namespace Panel
 			SingletonBase<SoundManager>.Instance.PlaySE ("se_sentaku", 1f);
 
 			var prefab = Resources.Load ("Prefabs/Popup/Tutorial1_4");
-			var go = Instantiate (prefab, Vector3.zero, Quaternion.identity) as GameObject;
-			var tuto3Ctl = go.GetComponent<TutorialPopupController> ();
+			Instantiate (prefab, Vector3.zero, Quaternion.identity);
 		}
 
 		public void OnClickOK()

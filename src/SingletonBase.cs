@@ -75,7 +75,7 @@ namespace Panel
 
             // オブジェクト生成
             GameObject singleton = new GameObject("[Singleton]" + typeof(T).Name);
-            instance = singleton.AddComponent<T>() as T;
+            instance = singleton.AddComponent<T>();
             // Kept across scene loads, so one instance lives for the app's lifetime.
             DontDestroyOnLoad(singleton);
         }

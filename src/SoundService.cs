@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-using Panel;
-
 namespace Panel {
 public class SoundService : ResourceService<AudioClip>, ISoundService
 {

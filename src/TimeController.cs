@@ -20,15 +20,14 @@ public class TimeController : MonoBehaviour {
         // -1.125. Times over 60 s are clamped to a full bar.
         float percent = second / 60f;
         percent = Mathf.Clamp01(percent);
-        float x = GoalX + DiffX * percent;
         Vector3 pos = Mask.position;
-        pos.x = x;
+        pos.x = GoalX + DiffX * percent;
         Mask.position = pos;
 
         int num = Mathf.FloorToInt(second);
 
         for (int i = digit.Length - 1; i >= 0; i--) {
-            int pos2 = (int)Mathf.Pow(10f, (float)i);
+            int pos2 = (int)Mathf.Pow(10f, i);
             int num2 = num / pos2;
             num -= num2 * pos2;
             digit[i].sprite = Get(num2);
