@@ -28,9 +28,9 @@ namespace Panel
 		public void Set( int combo, float turnTime )
 		{
 			for( int n = digit.Length - 1; n >= 0; n-- ) {
-				int tmp = (int)Mathf.Pow( 10f, n );
-				int number = combo / tmp;
-				combo -= number * tmp;
+				int pos = (int)Mathf.Pow( 10f, n );
+				int number = combo / pos;
+				combo -= number * pos;
 				digit[ n ].sprite = Get( number );
 			}
 

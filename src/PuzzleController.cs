@@ -426,13 +426,13 @@ public class PuzzleController : MonoBehaviour {
             if (hit.transform.tag != "Mass") {
                 return null;
             }
-            int worldY;
-            if (!int.TryParse(hit.transform.name, out worldY)) {
+            int index;
+            if (!int.TryParse(hit.transform.name, out index)) {
                 return null;
             }
 
-            int y = worldY / 5;
-            int x = worldY - y * 5;
+            int y = index / 5;
+            int x = index - y * 5;
 
             return new MassData(x, y);
         } else {

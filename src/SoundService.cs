@@ -32,11 +32,11 @@ public class SoundService : ResourceService<AudioClip>, ISoundService
 	
 	private AudioSource CreateAudioSource(GameObject go)
 	{
-		AudioSource cAS = go.AddComponent<AudioSource>();
+		AudioSource audioSource = go.AddComponent<AudioSource>();
 		
-		cAS.playOnAwake = false;
-		cAS.loop = false;
-		return cAS;
+		audioSource.playOnAwake = false;
+		audioSource.loop = false;
+		return audioSource;
 	}
 	
 	private void PlaySELoop(string fileName)
@@ -148,13 +148,13 @@ public class SoundService : ResourceService<AudioClip>, ISoundService
 	
 	public void StopSE(string fileName)
 	{
-		AudioClip tClip = Get(fileName);
+		AudioClip clip = Get(fileName);
 		
 		for(int i=0; i< sePlayer.Count; i++)
 		{
 			// Stops only the first player whose clip matches, and only players given a clip by
 			// PlaySELoop.
-			if(sePlayer[i].clip == tClip)
+			if(sePlayer[i].clip == clip)
 			{
 				sePlayer[i].Stop();
 				// Puts the player back to non-looping at volume 1.0 so PlaySE can reuse it.

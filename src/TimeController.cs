@@ -20,17 +20,17 @@ public class TimeController : MonoBehaviour {
         // -1.125. Times over 60 s are clamped to a full bar.
         float percent = second / 60f;
         percent = Mathf.Clamp01(percent);
-        Vector3 pos = Mask.position;
-        pos.x = GoalX + DiffX * percent;
-        Mask.position = pos;
+        Vector3 maskPos = Mask.position;
+        maskPos.x = GoalX + DiffX * percent;
+        Mask.position = maskPos;
 
-        int num = Mathf.FloorToInt(second);
+        int number = Mathf.FloorToInt(second);
 
         for (int i = digit.Length - 1; i >= 0; i--) {
-            int pos2 = (int)Mathf.Pow(10f, i);
-            int num2 = num / pos2;
-            num -= num2 * pos2;
-            digit[i].sprite = Get(num2);
+            int pos = (int)Mathf.Pow(10f, i);
+            int num = number / pos;
+            number -= num * pos;
+            digit[i].sprite = Get(num);
         }
     }
 
