@@ -393,7 +393,7 @@ public class PuzzleController : MonoBehaviour {
         // to 1, and 8 below that.
         if(value <= 1f) {
             speed = 8f;
-        } else if(value <= 1.5f) {
+        } else if(value <= PuzzleSetting.ConEffectHighTime) {
             speed = 3.5f;
         } else {
             speed = 1f;

@@ -98,7 +98,7 @@ namespace Panel
 		{
 			// Rewarded ads are offered only while life is below 3, the same value a new UserData
 			// starts with.
-			if (AppManager.Instance.GetLife() >= 3)
+			if (AppManager.Instance.GetLife() >= AppSetting.MaxLife)
 			{
 				return false;
 			}

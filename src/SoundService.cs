@@ -22,7 +22,7 @@ public class SoundService : ResourceService<AudioClip>, ISoundService
 		loopSEPlayer.volume = 0.4f;
 		
 		// 同時に発声できるSEとして8個を用意
-		for(int i =0; i< 8; i++)
+		for(int i =0; i< AppSetting.SEPoolNum; i++)
 		{
 			sePlayer.Add(CreateAudioSource(go));
 		}

@@ -31,7 +31,7 @@ namespace Panel
 			Debug.Log("ユーザーデータ作成");
 
 			// 初期値で埋めておく
-			life = 3;
+			life = AppSetting.MaxLife;
 			// Uses local time, so timing derived from it shifts if the device clock or time zone
 			// changes.
 			lastUpdateTime = System.DateTime.Now;

@@ -57,9 +57,7 @@ namespace Panel
         /// </summary>
         public void UpdateLifeInMemory()
         {
-            // The cap of 3 lives is hard-coded here and in ClampLife and GetRecoverySecond; all
-            // three must change together.
-            if(GetCurrentLife() >= 3)
+            if(GetCurrentLife() >= AppSetting.MaxLife)
             {
                 //最大ライフなら
                 //時刻を更新し続ける
@@ -81,7 +79,7 @@ namespace Panel
             userData.life = ClampLife(GetCurrentLife() + recoveryAmount);
 
             //回復していた場合
-            if(userData.life >= 3)
+            if(userData.life >= AppSetting.MaxLife)
             {
                 //時刻を更新し続ける
                 userData.lastUpdateTime = DateTime.Now;
@@ -89,7 +87,7 @@ namespace Panel
             else
             {
                 //回復させた時間を積み上げる
-                int recoverySecond = 600 * recoveryAmount;
+                int recoverySecond = AppSetting.RecoverySecond * recoveryAmount;
                 // Only the consumed steps are added to the timestamp, so leftover seconds carry
                 // into the next step. Example: 1250 seconds elapsed gives 2 lives, the time moves
                 // forward 1200 seconds, and 50 seconds stay counted.
@@ -113,7 +111,7 @@ namespace Panel
             userData.life = ClampLife(userData.life + amount);
 
             //ライフが最大なら, または新しく最大ライフになるなら時間を毎回更新
-            if(userData.life >= 3)
+            if(userData.life >= AppSetting.MaxLife)
             {
                 //時刻を更新
                 userData.lastUpdateTime = DateTime.Now;
@@ -130,7 +128,7 @@ namespace Panel
         public void ConsumeLife(int amount)
         {
             //ライフが最大なら
-            if (userData.life >= 3)
+            if (userData.life >= AppSetting.MaxLife)
             {
                 //時刻を更新
                 userData.lastUpdateTime = DateTime.Now;
@@ -199,7 +197,7 @@ namespace Panel
         public int GetRecoverySecond()
         {
             // At full life there is nothing to count down and the result is 0.
-            int remainingLife = 3 - GetCurrentLife();
+            int remainingLife = AppSetting.MaxLife - GetCurrentLife();
 
             //MAXだったら
             if(remainingLife <= 0)
@@ -210,7 +208,7 @@ namespace Panel
 
             // Seconds left until the next single life, counted from lastUpdateTime, which
             // UpdateLifeInMemory moves forward by whole steps.
-            return 600 - GetPastSecondForLastUpdate();
+            return AppSetting.RecoverySecond - GetPastSecondForLastUpdate();
         }
 
         /// <summary>
@@ -330,7 +328,7 @@ namespace Panel
         /// <returns>制限後の値</returns>
         private int ClampLife(int life)
         {
-            return Mathf.Clamp(life, 0, 3);
+            return Mathf.Clamp(life, 0, AppSetting.MaxLife);
         }
 
         /// <summary>
@@ -359,7 +357,7 @@ namespace Panel
 
 
             //回復量
-            return pastSecond / 600;
+            return pastSecond / AppSetting.RecoverySecond;
         }
 
         /// <summary>
