@@ -99,9 +99,7 @@ namespace Panel
 			SingletonBase<SoundManager>.Instance.PlaySE( "se_sentaku", 1f );
 
 			SingletonBase<SocialManager>.Instance.Tweet(
-				"みんな注目ー！！珍しいウチュウジン発見しました！\n" + 
-				"激カワ♪ウチュウジン集めパズルゲーム！くるくる回して、パネルを繋げて、たくさん集めよう！！\n" +
-				"#パネルわくせい #新ウチュウジン",
+				AppSetting.AlienTweet,
 				path,
 				false
 			);

@@ -116,9 +116,7 @@ namespace Panel
 			}
 			isTweet = false;
 			SingletonBase<SocialManager>.Instance.Tweet(
-				"こんなすごいスコア出ちゃいました♪\n" + 
-				"パネルわくせいでみんなもハイスコアを目指そう！！\n" +
-				"#パネルわくせい#ハイスコア",
+				AppSetting.ScoreTweet,
 				path,
 				true
 			);

@@ -6,6 +6,6 @@ namespace Panel{
 		/// <summary>
 		/// Folder name that ResourceService uses to find materials.
 		/// </summary>
-		protected override string Directory{ get{ return "Material"; } }
+		protected override string Directory{ get{ return AppSetting.MaterialPath; } }
 	}
 }

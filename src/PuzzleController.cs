@@ -83,14 +83,14 @@ public class PuzzleController : MonoBehaviour {
         // On first play, gameState stays at its default until the tutorial closes, so Update does
         // nothing meanwhile. The key is saved at once, so the tutorial is not shown again even if
         // the player quits before closing it.
-        if (!PrefsUtility.ExistKey("Tutorial")) {
+        if (!PrefsUtility.ExistKey(AppSetting.TutorialKey)) {
             UnityEngine.Object prefab = Resources.Load("Prefabs/Popup/Tutorial1_3");
             GameObject loadObj = Instantiate(prefab, Vector3.zero, Quaternion.identity) as GameObject;
             TutorialPopupController tutorial = loadObj.GetComponent<TutorialPopupController>();
             tutorial.closeAction = () => {
                 this.gameState = GameState.Play;
             };
-            PrefsUtility.SaveCipher("Tutorial", "done");
+            PrefsUtility.SaveCipher(AppSetting.TutorialKey, "done");
             HomeViewController.IsShowLastTutorial = true;
         } else {
             gameState = GameState.Play;
@@ -201,18 +201,18 @@ public class PuzzleController : MonoBehaviour {
 
             int highScore = 0;
             bool isHighScore = false;
-            if (!PrefsUtility.ExistKey("HighScore")) {
-                PrefsUtility.SaveCipher("HighScore", puzzleService.GetScore().ToString());
+            if (!PrefsUtility.ExistKey(AppSetting.HighScoreKey)) {
+                PrefsUtility.SaveCipher(AppSetting.HighScoreKey, puzzleService.GetScore().ToString());
                 highScore = puzzleService.GetScore();
                 isHighScore = true;
             } else {
                 // If the stored value fails to parse, highScore becomes 0, so any non-negative
                 // score then counts as a new high score.
-                int.TryParse(PrefsUtility.LoadCipher("HighScore"), out highScore);
+                int.TryParse(PrefsUtility.LoadCipher(AppSetting.HighScoreKey), out highScore);
                 if (puzzleService.GetScore() > highScore) {
                     highScore = puzzleService.GetScore();
                     isHighScore = true;
-                    PrefsUtility.SaveCipher("HighScore", puzzleService.GetScore().ToString());
+                    PrefsUtility.SaveCipher(AppSetting.HighScoreKey, puzzleService.GetScore().ToString());
                 }
             }
 

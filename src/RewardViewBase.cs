@@ -186,7 +186,7 @@ namespace Panel
 			if (placement == null)
 			{
 				// The placement is reused across reloads; only the first load creates it.
-				placement = TJPlacement.CreatePlacement("PanelReward");
+				placement = TJPlacement.CreatePlacement(AppSetting.TJPMKey);
 			}
 
 			// 状態を読込中にして
@@ -251,7 +251,7 @@ namespace Panel
 		public void OnRequestSuccess(TJPlacement placement)
 		{
 			// コンテンツを持っていたら
-			if (placement.IsContentAvailable() && placement.GetName() == "PanelReward")
+			if (placement.IsContentAvailable() && placement.GetName() == AppSetting.TJPMKey)
 			{
 				// Success alone does not set Loaded; that waits for OnContentReady.
 				Debug.Log("OnRequestSuccess_HasContent");

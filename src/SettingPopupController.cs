@@ -80,7 +80,7 @@ namespace Panel
 		{
 			SingletonBase<SoundManager>.Instance.PlaySE ("se_sentaku", 1f);
 
-			Application.OpenURL ("https://agreement.example/p2016c02/license.html");
+			Application.OpenURL (AppSetting.LicenseURL);
 		}
 
 		public void OnClickTutorial()

@@ -67,15 +67,15 @@ namespace Panel
         /// </summary>
         private void CheckKey()
         {
-            if (!PrefsUtility.ExistKey("SE"))
+            if (!PrefsUtility.ExistKey(AppSetting.SEKey))
             {
-                PrefsUtility.SaveCipher("SE", "on");
+                PrefsUtility.SaveCipher(AppSetting.SEKey, AppSetting.ON);
             }
 
 
-            if(!PrefsUtility.ExistKey("BGM"))
+            if(!PrefsUtility.ExistKey(AppSetting.BGMKey))
             {
-                PrefsUtility.SaveCipher("BGM", "on");
+                PrefsUtility.SaveCipher(AppSetting.BGMKey, AppSetting.ON);
             }
         }
 
@@ -84,8 +84,8 @@ namespace Panel
         /// </summary>
         private void LoadKey()
         {
-            IsBGM = PrefsUtility.LoadCipher("BGM") == "on";
-            IsSE = PrefsUtility.LoadCipher("SE") == "on";
+            IsBGM = PrefsUtility.LoadCipher(AppSetting.BGMKey) == AppSetting.ON;
+            IsSE = PrefsUtility.LoadCipher(AppSetting.SEKey) == AppSetting.ON;
         }
 
         /// <summary>
@@ -230,13 +230,13 @@ namespace Panel
             if(IsBGM)
             {
                 //BGMフラグをOFF
-                PrefsUtility.SaveCipher("BGM", "off");
+                PrefsUtility.SaveCipher(AppSetting.BGMKey, AppSetting.OFF);
                 IsBGM = false;
             }
             else
             {
                 //BGMフラグをON
-                PrefsUtility.SaveCipher("BGM", "on");
+                PrefsUtility.SaveCipher(AppSetting.BGMKey, AppSetting.ON);
                 IsBGM = true;
             }
 
@@ -252,13 +252,13 @@ namespace Panel
             if (IsSE)
             {
                 //SEフラグをOFF
-                PrefsUtility.SaveCipher("SE", "off");
+                PrefsUtility.SaveCipher(AppSetting.SEKey, AppSetting.OFF);
                 IsSE = false;
             }
             else
             {
                 //SEフラグをON
-                PrefsUtility.SaveCipher("SE", "on");
+                PrefsUtility.SaveCipher(AppSetting.SEKey, AppSetting.ON);
                 IsSE = true;
             }
 

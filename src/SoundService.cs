@@ -59,7 +59,7 @@ public class SoundService : ResourceService<AudioClip>, ISoundService
 
 	protected override string Directory
 	{
-		get { return "Sound"; }
+		get { return AppSetting.SoundPath; }
 	}
 	
 	#region Public Play

@@ -151,10 +151,10 @@ namespace Panel
             string lifeCipher = userData.life.ToString();
             // Both values go through the encrypted key/value store; the time is written and read
             // back in the invariant culture, so a change of device language keeps it readable.
-            PrefsUtility.SaveCipher("Life", lifeCipher);
+            PrefsUtility.SaveCipher(AppSetting.LifeKey, lifeCipher);
 
             //最終更新時刻を保存
-            PrefsUtility.SaveCipher("LastUpdateTime", userData.lastUpdateTime.ToString(CultureInfo.InvariantCulture));
+            PrefsUtility.SaveCipher(AppSetting.LastUpdateTimeKey, userData.lastUpdateTime.ToString(CultureInfo.InvariantCulture));
         }
 
         /// <summary>
@@ -185,7 +185,7 @@ namespace Panel
         {
             // The key uses the enum's integer value, so renumbering AlienType orphans saved
             // entries.
-            string alienKey = string.Format("Alien{0}", (int)data.type);
+            string alienKey = string.Format(AppSetting.Aliens, (int)data.type);
             string isNewCipher = data.isNew ? "y" : "n";
             PrefsUtility.SaveCipher(alienKey, isNewCipher);
         }
@@ -368,8 +368,8 @@ namespace Panel
         {
             //キーの存在確認
 
-            bool existKeyLife = PrefsUtility.ExistKey("Life");
-            bool existKeyLastUpdateTime = PrefsUtility.ExistKey("LastUpdateTime");
+            bool existKeyLife = PrefsUtility.ExistKey(AppSetting.LifeKey);
+            bool existKeyLastUpdateTime = PrefsUtility.ExistKey(AppSetting.LastUpdateTimeKey);
 
             // Alien keys are optional; a save with no aliens is still valid.
             return existKeyLife && existKeyLastUpdateTime;
@@ -395,7 +395,7 @@ namespace Panel
         /// </summary>
         private int LoadLifeSaveData()
         {
-            string lifeCipher = PrefsUtility.LoadCipher("Life");
+            string lifeCipher = PrefsUtility.LoadCipher(AppSetting.LifeKey);
             // Throws on a non-numeric value; the constructor catches this and resets the data.
             return int.Parse(lifeCipher);
         }
@@ -406,7 +406,7 @@ namespace Panel
         /// <returns></returns>
         private DateTime LoadLastUpdateSaveData()
         {
-            string lastUpdateTimeCipher = PrefsUtility.LoadCipher("LastUpdateTime");
+            string lastUpdateTimeCipher = PrefsUtility.LoadCipher(AppSetting.LastUpdateTimeKey);
             return Convert.ToDateTime(lastUpdateTimeCipher, CultureInfo.InvariantCulture);
         }
 
@@ -428,7 +428,7 @@ namespace Panel
                     continue;
                 }
 
-                string alienKey = string.Format("Alien{0}", (int)alienType);
+                string alienKey = string.Format(AppSetting.Aliens, (int)alienType);
                 if(!PrefsUtility.ExistKey(alienKey))
                 {
                     continue;
