@@ -1,7 +1,7 @@
 namespace Panel
 {
     /// <summary>
-    /// 外国人ボーナス
+    /// エイリアンボーナス
     /// </summary>
     public enum AlienBonus
     {

@@ -65,7 +65,7 @@ namespace Panel
 			/// </summary>
 			Left,
 		}
-		#endregion;
+		#endregion
 
 		/// <summary>
 		/// The mass data.

@@ -1,7 +1,7 @@
 namespace Panel
 {
     /// <summary>
-    /// 外国人のレアリティ
+    /// エイリアンのレアリティ
     /// </summary>
     public enum AlienRarity
     {

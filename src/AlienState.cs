@@ -1,7 +1,7 @@
 namespace Panel
 {
     /// <summary>
-    /// 外国人の状態
+    /// エイリアンの状態
     /// </summary>
     public enum AlienState
     {

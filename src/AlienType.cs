@@ -1,7 +1,7 @@
 namespace Panel
 {
     /// <summary>
-    /// 外国人の種類
+    /// エイリアンの種類
     /// </summary>
     public enum AlienType
     {

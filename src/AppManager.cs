@@ -176,10 +176,10 @@ namespace Panel
 
 
         /// <summary>
-        /// 外国人存在確認
+        /// エイリアン存在確認
         /// </summary>
-        /// <param name="type">外国人の種類</param>
-        /// <returns>外国人存在</returns>
+        /// <param name="type">エイリアンの種類</param>
+        /// <returns>エイリアン存在</returns>
         public bool HasAlien(AlienType type)
         {
             return userService.HasAlien(type);
@@ -187,28 +187,28 @@ namespace Panel
 
 
         /// <summary>
-        /// 外国人登録
+        /// エイリアン登録
         /// </summary>
-        /// <param name="type">外国人の種類</param>
+        /// <param name="type">エイリアンの種類</param>
         public void RegisterAlien(AlienType type)
         {
             userService.RegisterAlien(type);
         }
 
         /// <summary>
-        /// 外国人のプレイヤーデータ
+        /// エイリアンのプレイヤーデータ
         /// </summary>
-        /// <param name="type">外国人の種類</param>
-        /// <returns>外国人のプレイヤーデータ</returns>
+        /// <param name="type">エイリアンの種類</param>
+        /// <returns>エイリアンのプレイヤーデータ</returns>
         public AlienUData GetAlienUData(AlienType type)
         {
             return userService.GetAlienUData(type);
         }
 
         /// <summary>
-        /// 外国人のプレイヤーデータ保存
+        /// エイリアンのプレイヤーデータ保存
         /// </summary>
-        /// <param name="data">外国人のプレイヤーデータ</param>
+        /// <param name="data">エイリアンのプレイヤーデータ</param>
         public void SaveAlienData(AlienUData data)
         {
             userService.SaveAlienInStorage(data);

@@ -3,7 +3,7 @@ using UnityEngine;
 namespace Panel
 {
 	/// <summary>
-	/// パネルデータ版
+	/// パネルデータ
 	/// </summary>
 	public class PanelData
 	{

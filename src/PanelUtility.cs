@@ -35,10 +35,10 @@ namespace Panel
         }
 
         /// <summary>
-        /// 外国人抽選
+        /// エイリアン抽選
         /// </summary>
         /// <param name="combo">コンボ数</param>
-        /// <returns>外国人タイプ</returns>
+        /// <returns>エイリアンタイプ</returns>
         public static AlienType DrawAlien(int combo)
         {
             AlienRarity rarity = GetAlienRarity(combo);
@@ -46,7 +46,7 @@ namespace Panel
         }
 
         /// <summary>
-        /// 外国人レアリティ抽選
+        /// エイリアンレアリティ抽選
         /// </summary>
         /// <param name="combo"></param>
         /// <returns></returns>
@@ -70,10 +70,10 @@ namespace Panel
         }
 
         /// <summary>
-        /// コンボ数から外国人抽選テーブルを取得する
+        /// コンボ数からエイリアン抽選テーブルを取得する
         /// </summary>
         /// <param name="combo">コンボ数</param>
-        /// <returns>外国人抽選テーブル</returns>
+        /// <returns>エイリアン抽選テーブル</returns>
         private static Dictionary<AlienRarity, int> GetAlienProbTable(int combo)
         {
             // A negative combo falls through to the final table, just as 70 and above do.
@@ -100,7 +100,7 @@ namespace Panel
         }
 
         /// <summary>
-        /// 外国人抽選
+        /// エイリアン抽選
         /// </summary>
         /// <param name="rarity">レアリティ</param>
         /// <returns></returns>
@@ -142,7 +142,7 @@ namespace Panel
             //ランダム値取得
             int random = UnityEngine.Random.Range(0, 100);
 
-            //ランダムに外国人を返す
+            //ランダムにエイリアンを返す
             foreach (var alienProb in probTable)
             {
                 if (random < alienProb.Value)
@@ -157,8 +157,8 @@ namespace Panel
         /// <summary>
         /// レアリティ取得
         /// </summary>
-        /// <param name="type">外国人の種類</param>
-        /// <returns>外国人のレアリティ</returns>
+        /// <param name="type">エイリアンの種類</param>
+        /// <returns>エイリアンのレアリティ</returns>
         public static AlienRarity GetRarity(AlienType type)
         {
             AlienMData alien = GetAlienMData(type);
@@ -166,10 +166,10 @@ namespace Panel
         }
 
         /// <summary>
-        /// 外国人タイプから外国人のマスターデータを取得する
+        /// エイリアンタイプからエイリアンのマスターデータを取得する
         /// </summary>
-        /// <param name="type">外国人の種類</param>
-        /// <returns>外国人のマスターデータ</returns>
+        /// <param name="type">エイリアンの種類</param>
+        /// <returns>エイリアンのマスターデータ</returns>
         public static AlienMData GetAlienMData(AlienType type)
         {
             for(int i=0; i<AppSetting.AlienMasterList.Count; i++)
@@ -193,7 +193,7 @@ namespace Panel
         /// <summary>
         /// スコア取得
         /// </summary>
-        /// <param name="type">外国人の種類</param>
+        /// <param name="type">エイリアンの種類</param>
         /// <returns>得られるスコア</returns>
         public static int GetScore(AlienType type)
         {

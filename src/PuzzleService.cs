@@ -6,7 +6,7 @@ namespace Panel
 {
 	/// <summary>
 	/// パズルサービス
-	/// 城から繋がっているパネルを繋がり(チェイン)として探し、回転・消去・時間・スコア・外国人を管理する
+	/// 城から繋がっているパネルを繋がり(チェイン)として探し、回転・消去・時間・スコア・エイリアンを管理する
 	/// </summary>
 	public class PuzzleService : IPuzzleService
 	{
@@ -59,17 +59,17 @@ namespace Panel
 		private int maxLost;
 
 		/// <summary>
-		/// 連れ帰った外国人の数
+		/// 連れ帰ったエイリアンの数
 		/// </summary>
 		private int alienCount;
 
 		/// <summary>
-		/// 連れ帰った外国人の種類
+		/// 連れ帰ったエイリアンの種類
 		/// </summary>
 		private HashSet<AlienType> obtainAlien = new HashSet<AlienType>();
 
 		/// <summary>
-		/// 盤面にいる外国人(城に帰るとPuzzleControllerが取り除く)
+		/// 盤面にいるエイリアン(城に帰るとPuzzleControllerが取り除く)
 		/// </summary>
 		private List<AlienStack> alienStack = new List<AlienStack>();
 
@@ -297,8 +297,8 @@ namespace Panel
 
 		/// <summary>
 		/// 繋がっているパネル(城以外)を新しいパネルに置き換えてスコアを加える
-		/// 新しいパネルの一枚に外国人を出す
-		/// 外国人のいたマスは新しいパネルでもその外国人を引き継ぐ
+		/// 新しいパネルの一枚にエイリアンを出す
+		/// エイリアンのいたマスは新しいパネルでもそのエイリアンを引き継ぐ
 		/// </summary>
 		private void Lost()
 		{
@@ -349,7 +349,7 @@ namespace Panel
 
 		/// <summary>
 		/// 城から幅優先で繋がりを探す
-		/// 接続フラグ、パネルの状態、ノードリスト、外国人の経路を更新する
+		/// 接続フラグ、パネルの状態、ノードリスト、エイリアンの経路を更新する
 		/// </summary>
 		private void Seek()
 		{
@@ -413,7 +413,7 @@ namespace Panel
 				}
 			}
 
-			// 繋がった外国人は経路を持ち、初めて繋がった時に数える
+			// 繋がったエイリアンは経路を持ち、初めて繋がった時に数える
 			foreach(AlienStack stack in alienStack)
 			{
 				SeekData seek = FindSeek(seekMap, stack.mass);
@@ -447,7 +447,7 @@ namespace Panel
 		}
 
 		/// <summary>
-		/// 外国人の経路を取得する
+		/// エイリアンの経路を取得する
 		/// マスの中心から、城へ向かって通る辺を順にたどり、城の中心で終わる
 		/// 各ノードのinputは、そのノードに城側から入ってきた辺
 		/// </summary>

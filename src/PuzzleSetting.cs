@@ -51,8 +51,8 @@ namespace Panel
 		};
 
 		/// <summary>
-		/// 外国人レアリティ抽選テーブル コンボ0～19(累積、0～10000)
-		/// Noneは外国人が出ないことを示す
+		/// エイリアンレアリティ抽選テーブル コンボ0～19(累積、0～10000)
+		/// Noneはエイリアンが出ないことを示す
 		/// </summary>
 		public static readonly Dictionary<AlienRarity, int> AlienProbTable1_19 = new Dictionary<AlienRarity, int>()
 		{
@@ -65,7 +65,7 @@ namespace Panel
 		};
 
 		/// <summary>
-		/// 外国人レアリティ抽選テーブル コンボ20～39
+		/// エイリアンレアリティ抽選テーブル コンボ20～39
 		/// </summary>
 		public static readonly Dictionary<AlienRarity, int> AlienProbTable20_39 = new Dictionary<AlienRarity, int>()
 		{
@@ -78,7 +78,7 @@ namespace Panel
 		};
 
 		/// <summary>
-		/// 外国人レアリティ抽選テーブル コンボ40～59
+		/// エイリアンレアリティ抽選テーブル コンボ40～59
 		/// </summary>
 		public static readonly Dictionary<AlienRarity, int> AlienProbTable40_59 = new Dictionary<AlienRarity, int>()
 		{
@@ -91,7 +91,7 @@ namespace Panel
 		};
 
 		/// <summary>
-		/// 外国人レアリティ抽選テーブル コンボ60～69
+		/// エイリアンレアリティ抽選テーブル コンボ60～69
 		/// </summary>
 		public static readonly Dictionary<AlienRarity, int> AlienProbTable60_69 = new Dictionary<AlienRarity, int>()
 		{
@@ -104,7 +104,7 @@ namespace Panel
 		};
 
 		/// <summary>
-		/// 外国人レアリティ抽選テーブル コンボ70以上
+		/// エイリアンレアリティ抽選テーブル コンボ70以上
 		/// </summary>
 		public static readonly Dictionary<AlienRarity, int> AlienProbTable70_ = new Dictionary<AlienRarity, int>()
 		{
@@ -117,7 +117,7 @@ namespace Panel
 		};
 
 		/// <summary>
-		/// Cランク外国人の抽選テーブル(累積、0～100)
+		/// Cランクエイリアンの抽選テーブル(累積、0～100)
 		/// </summary>
 		public static readonly Dictionary<AlienType, int> RankCProbTable = new Dictionary<AlienType, int>()
 		{
@@ -130,7 +130,7 @@ namespace Panel
 		};
 
 		/// <summary>
-		/// Bランク外国人の抽選テーブル
+		/// Bランクエイリアンの抽選テーブル
 		/// </summary>
 		public static readonly Dictionary<AlienType, int> RankBProbTable = new Dictionary<AlienType, int>()
 		{
@@ -143,7 +143,7 @@ namespace Panel
 		};
 
 		/// <summary>
-		/// Aランク外国人の抽選テーブル
+		/// Aランクエイリアンの抽選テーブル
 		/// </summary>
 		public static readonly Dictionary<AlienType, int> RankAProbTable = new Dictionary<AlienType, int>()
 		{
@@ -157,7 +157,7 @@ namespace Panel
 		};
 
 		/// <summary>
-		/// Sランク外国人の抽選テーブル
+		/// Sランクエイリアンの抽選テーブル
 		/// </summary>
 		public static readonly Dictionary<AlienType, int> RankSProbTable = new Dictionary<AlienType, int>()
 		{
@@ -169,7 +169,7 @@ namespace Panel
 		};
 
 		/// <summary>
-		/// SSランク外国人の抽選テーブル
+		/// SSランクエイリアンの抽選テーブル
 		/// </summary>
 		public static readonly Dictionary<AlienType, int> RankSSProbTable = new Dictionary<AlienType, int>()
 		{
@@ -182,7 +182,7 @@ namespace Panel
 		};
 
 		/// <summary>
-		/// 外国人を連れ帰った時のスコア
+		/// エイリアンを連れ帰った時のスコア
 		/// </summary>
 		public static readonly Dictionary<AlienRarity, int> AlienScore = new Dictionary<AlienRarity, int>()
 		{
@@ -194,7 +194,7 @@ namespace Panel
 		};
 
 		/// <summary>
-		/// 未発見の外国人の図鑑に表示するヒント
+		/// 未発見のエイリアンの図鑑に表示するヒント
 		/// </summary>
 		public static readonly Dictionary<AlienRarity, string> DisappearText = new Dictionary<AlienRarity, string>()
 		{

@@ -178,9 +178,9 @@ namespace Panel
         }
 
         /// <summary>
-        /// 外国人のストレージ保存
+        /// エイリアンのストレージ保存
         /// </summary>
-        /// <param name="data">外国人のセーブデータ</param>
+        /// <param name="data">エイリアンのセーブデータ</param>
         public void SaveAlienInStorage(AlienUData data)
         {
             // The key uses the enum's integer value, so renumbering AlienType orphans saved
@@ -212,10 +212,10 @@ namespace Panel
         }
 
         /// <summary>
-        /// 外国人存在確認
+        /// エイリアン存在確認
         /// </summary>
-        /// <param name="type">外国人の種類</param>
-        /// <returns>外国人存在</returns>
+        /// <param name="type">エイリアンの種類</param>
+        /// <returns>エイリアン存在</returns>
         public bool HasAlien(AlienType type)
         {
             var alien = GetAlienUData(type);
@@ -223,9 +223,9 @@ namespace Panel
         }
 
         /// <summary>
-        /// 外国人登録
+        /// エイリアン登録
         /// </summary>
-        /// <param name="type">外国人の種類</param>
+        /// <param name="type">エイリアンの種類</param>
         public void RegisterAlien(AlienType type)
         {
             // Registering an alien that is already held throws, so callers check HasAlien first.
@@ -247,10 +247,10 @@ namespace Panel
         }
 
         /// <summary>
-        /// 外国人のプレイヤーデータ取得
+        /// エイリアンのプレイヤーデータ取得
         /// </summary>
-        /// <param name="type">外国人の種類</param>
-        /// <returns>外国人のプレイヤーデータ</returns>
+        /// <param name="type">エイリアンの種類</param>
+        /// <returns>エイリアンのプレイヤーデータ</returns>
         public AlienUData GetAlienUData(AlienType type)
         {
             // Linear scan; the list holds at most one entry per AlienType.
@@ -315,7 +315,7 @@ namespace Panel
                     continue;
                 }
 
-                //外国人登録
+                //エイリアン登録
                 RegisterAlien(type);
 
             }
@@ -411,7 +411,7 @@ namespace Panel
         }
 
         /// <summary>
-        /// 外国人ユーザーデータをロード
+        /// エイリアンユーザーデータをロード
         /// </summary>
         /// <returns></returns>
         private List<AlienUData> LoadAlienUData()
