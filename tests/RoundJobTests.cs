@@ -71,7 +71,7 @@ namespace Panel.Tests
             return Enumerable.Range(0, 25).Where(i => Commands.Find(i.ToString()).transform.FindChild("lostParticle").GetComponent<ParticleSystem>().isPlaying).ToArray();
         }
 
-        // Job 5: a tap turns right, drags by direction; chains raise the combo; the turn time and a castle tap clear and score.
+        // A tap turns right, drags by direction; chains raise the combo; the turn time and a castle tap clear and score.
         [Fact]
         public void ARound()
         {
@@ -99,7 +99,7 @@ namespace Panel.Tests
             Assert.Equal(80, Shown("Score"));
         }
 
-        // Job 6: the end registers new aliens, applies the bonus, saves the high score, reveals the figures, one popup per new alien.
+        // The end registers new aliens, applies the bonus, saves the high score, reveals the figures, one popup per new alien.
         [Fact]
         public void RoundEnd()
         {
@@ -136,7 +136,7 @@ namespace Panel.Tests
             Assert.NotNull(Commands.Find("ObtainOKButton"));
         }
 
-        // Job 7: Retry spends a life and goes through Retry to a new round; with no lives a rewarded ad plays first; OK goes Home with an interstitial.
+        // Retry spends a life and goes through Retry to a new round; with no lives a rewarded ad plays first; OK goes Home with an interstitial.
         [Fact]
         public void ResultButtons()
         {
